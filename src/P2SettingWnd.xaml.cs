@@ -36,6 +36,7 @@ namespace WPFOSD
         {
             InitializeComponent();
             Path_TextBox.Text = P2ExecutePath;
+            Close_Button.Source = GetImageSource("WPFOSD", "Images", "close.png");
 
             //load language data xml file.
             loadCurrentXMLFile(Properties.Resources.SCM_Language);
