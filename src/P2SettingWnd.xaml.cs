@@ -20,8 +20,7 @@ namespace WPFOSD
     public partial class P2SettingWnd : Window
     {
         /// <summary>
-        /// Must be assigned before OK is clicked or the list selection changes, because both
-        /// handlers call it.
+        /// Must be assigned before OK is clicked, because that handler calls it.
         /// </summary>
         public P2SettingDelegateMethod SetP2ExecutePath;
         public delegate void P2SettingDelegateMethod(string P2ExecutePath);
@@ -248,10 +247,8 @@ namespace WPFOSD
 
         private void cbBox_ListOfSMProgramFiles_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            // Clearing the text lets OK fall back to the selected item's Tag. The empty path is
-            // also reported at once through the delegate.
+            // Clearing the text lets OK fall back to the selected item's Tag.
             Path_TextBox.Text = "";
-            SetP2ExecutePath("");
         }
     }
 }
