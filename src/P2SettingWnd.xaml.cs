@@ -230,16 +230,14 @@ namespace WPFOSD
             // The comparison is case-sensitive, so ".LNK" is not matched.
             if (ext == ".lnk")
             {
-                string fullpath = path;
-                ext = System.IO.Path.GetExtension(fullpath);
-                string[] values = fullpath.Split(SplitChar);
+                string[] values = path.Split(SplitChar);
                 // Shortcuts named Desktop are left out. For example, "...\Tools\Editor.lnk" gets
                 // the label "Editor" and its full path as the Tag.
-                if (values[values.Length - 1].ToString().Replace(ext, "") != "Desktop")
+                if (values[values.Length - 1].Replace(ext, "") != "Desktop")
                 {
                     Label lbl = new Label();
-                    lbl.Content = values[values.Length - 1].ToString().Replace(ext, "");
-                    lbl.Tag = fullpath;
+                    lbl.Content = values[values.Length - 1].Replace(ext, "");
+                    lbl.Tag = path;
                     cbBox_ListOfSMProgramFiles.Items.Add(lbl);
                 }
             }
