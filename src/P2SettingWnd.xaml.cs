@@ -205,13 +205,13 @@ namespace WPFOSD
 
         // Process the files of the subdirectories of the directory passed in,
         // recursing on any directories that are found.
-        public void ProcessDirectory(string targetDirectory, bool firstDirectory = false)
+        public void ProcessDirectory(string targetDirectory, bool processFiles = false)
         {
 
             // Process the list of files found in the directory. 
             string[] fileEntries = Directory.GetFiles(targetDirectory);
 
-            if (firstDirectory)
+            if (processFiles)
             {
                 foreach (string fileName in fileEntries)
                     ProcessFile(fileName);
